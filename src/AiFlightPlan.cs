@@ -129,9 +129,9 @@ namespace RemoveAiSleepers
 
             lonStr = (lonStr + latDegs) + "° " + latMinTrunc + "' " + latSec + "\"";
 
-            altStr = (Math.Truncate(alt)+"");
+            altStr = (Math.Truncate(Math.Abs(alt))+"");
             // Pads the whole-number altitude to six digits, so 1234.7 becomes "001234" and then
-            // "+001234.00".
+            // "+001234.00"; the sign goes in front, so -11.6 gives "-000011.00".
             while (altStr.Length < 6)
             {
                altStr = "0" + altStr;
@@ -141,7 +141,7 @@ namespace RemoveAiSleepers
 
             // Gives "N47° 36' 22\",W122° 19' 55\",+001234.00", the WorldPosition form the plan
             // file uses.
-            return latStr + "," + lonStr + ",+" + altStr;
+            return latStr + "," + lonStr + "," + (Math.Truncate(alt) < 0 ? "-" : "+") + altStr;
         }
     }
 

@@ -46,6 +46,7 @@ namespace RemoveAiSleepers.Tests
         [InlineData(47.6062, -122.3321, 1234.7, "N47° 36' 22\",W122° 19' 55\",+001234.00")]
         [InlineData(-33.8688, 151.2093, 21, "S33° 52' 7\",E151° 12' 33\",+000021.00")]
         [InlineData(0, 0, 0, "N0° 0' 0\",E0° 0' 0\",+000000.00")]
+        [InlineData(52.3086, 4.7639, -11.6, "N52° 18' 30\",E4° 45' 50\",-000011.00")]
         public void WritesPositionWithHemispheresTruncationAndPadding(double aplat, double aplon, double apalt, string expected)
         {
             Assert.Equal("<WorldPosition>" + expected + "</WorldPosition>", positions(writePlan(aplat, aplon, apalt, 0))[0]);
