@@ -120,14 +120,12 @@ namespace RemoveAiSleepers
                 lonStr = "W";
             }
             double absLon = Math.Abs(lon);
-            // Longitude reuses the latitude work variables; the latitude string is already built,
-            // so overwriting them is harmless.
-            latDegs = Math.Truncate(absLon);
-            latMin = (60 * (absLon - latDegs));
-            latMinTrunc = Math.Truncate(latMin);
-            latSec = Math.Truncate(60 * (latMin - latMinTrunc));
+            double lonDegs = Math.Truncate(absLon);
+            double lonMin = (60 * (absLon - lonDegs));
+            double lonMinTrunc = Math.Truncate(lonMin);
+            double lonSec = Math.Truncate(60 * (lonMin - lonMinTrunc));
 
-            lonStr = (lonStr + latDegs) + "° " + latMinTrunc + "' " + latSec + "\"";
+            lonStr = (lonStr + lonDegs) + "° " + lonMinTrunc + "' " + lonSec + "\"";
 
             altStr = (Math.Truncate(Math.Abs(alt))+"");
             // Pads the whole-number altitude to six digits, so 1234.7 becomes "001234" and then
